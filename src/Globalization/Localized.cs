@@ -1,0 +1,28 @@
+namespace Shortcuts.Globalization
+{
+    using System.Globalization;
+    using System.Threading;
+
+    public sealed class Localized
+    {
+        public static string Get(string text)
+        {
+            return Get(text, Thread.CurrentThread.CurrentCulture);
+        }
+
+        public static string Get(string text, CultureInfo culture)
+        {
+            // The lookup uses the current thread culture, not the culture parameter, so both
+            // overloads resolve the same way.
+            string target = Lang.ResourceManager.GetString(text, Thread.CurrentThread.CurrentCulture);
+            if (!string.IsNullOrEmpty(target))
+            {
+                return target;
+            }
+
+            // A missing or empty resource falls back to the key itself, so untranslated names
+            // still show.
+            return text;
+        }
+    }
+}
