@@ -71,6 +71,9 @@ namespace Shortcuts.Views
                     tile.Delete();
                 }
             }
+
+            // A new context enables the pin buttons again, as OnPageLoaded's does.
+            this.DataContext = new HomePageContext();
         }
 
         /// <summary>

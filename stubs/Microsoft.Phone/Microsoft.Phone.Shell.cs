@@ -28,6 +28,32 @@ namespace Microsoft.Phone.Shell
         public event EventHandler<DeactivatedEventArgs> Deactivated;
 
         public event EventHandler<ClosingEventArgs> Closing;
+
+        internal void OnLaunching()
+        {
+            Raise(this.Launching, new LaunchingEventArgs());
+        }
+
+        internal void OnActivated()
+        {
+            Raise(this.Activated, new ActivatedEventArgs());
+        }
+
+        internal void OnDeactivated()
+        {
+            Raise(this.Deactivated, new DeactivatedEventArgs());
+        }
+
+        internal void OnClosing()
+        {
+            Raise(this.Closing, new ClosingEventArgs());
+        }
+
+        private void Raise<T>(EventHandler<T> handler, T e)
+        {
+            if (handler != null)
+                handler(this, e);
+        }
     }
 
     public enum IdleDetectionMode
@@ -86,6 +112,7 @@ namespace Microsoft.Phone.Shell
             }
 
             tiles.Add(new ShellTile(navigationUri, initialData));
+            Device.Leave("Start");
         }
 
         public void Update(ShellTileData data)

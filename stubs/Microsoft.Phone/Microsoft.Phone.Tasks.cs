@@ -19,6 +19,7 @@ namespace Microsoft.Phone.Tasks
 
         public void Show()
         {
+            Device.Leave("ConnectionSettings: " + this.ConnectionSettingsType);
         }
     }
 
@@ -26,6 +27,7 @@ namespace Microsoft.Phone.Tasks
     {
         public void Show()
         {
+            Device.Leave("MarketplaceReview");
         }
     }
 
@@ -33,6 +35,7 @@ namespace Microsoft.Phone.Tasks
     {
         public void Show()
         {
+            Device.Leave("MarketplaceDetail");
         }
     }
 }

@@ -7,6 +7,7 @@ namespace System.Windows
     using System.Threading;
     using System.Windows.Interop;
     using System.Windows.Threading;
+    using Microsoft.Phone;
 
     /// <summary>
     /// The application. The last one created is the current one, and the thread that created it is
@@ -39,6 +40,7 @@ namespace System.Windows
         /// </summary>
         protected void InitializeComponent()
         {
+            XamlLoader.Load(this);
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ namespace Shortcuts.Tests
     using System.Linq;
     using System.Threading;
     using System.Windows;
+    using Microsoft.Phone;
     using Microsoft.Phone.Shell;
     using Microsoft.Phone.Tasks;
     using Shortcuts.Commands;
@@ -51,6 +52,9 @@ namespace Shortcuts.Tests
             Assert.Equal("Airplane", Settings.Airplane.Named());
             Assert.Throws<Exception>(() => Settings.All.ToConnection());
             Assert.Throws<Exception>(() => SettingsTask.Show(Settings.All));
+
+            SettingsTask.Show(Settings.Bluetooth);
+            Assert.Equal("ConnectionSettings: Bluetooth" + Environment.NewLine, Device.Screen());
         }
 
         [Fact]
@@ -105,7 +109,7 @@ namespace Shortcuts.Tests
         }
 
         [Fact]
-        public void UIThreadInvokeRunsAtOnceOnTheUIThreadElseIsQueued()
+        public void UIThreadInvokeRunsAtOnceOnTheUIThreadElseWhenPumped()
         {
             new Application();
             var ran = new List<object>();
@@ -123,6 +127,9 @@ namespace Shortcuts.Tests
             other.Start();
             other.Join();
             Assert.Single(ran);
+
+            Device.Pump();
+            Assert.Equal(new object[] { Thread.CurrentThread, Thread.CurrentThread, 2 }, ran);
         }
     }
 }
