@@ -12,9 +12,7 @@ namespace Shortcuts.Globalization
 
         public static string Get(string text, CultureInfo culture)
         {
-            // The lookup uses the current thread culture, not the culture parameter, so both
-            // overloads resolve the same way.
-            string target = Lang.ResourceManager.GetString(text, Thread.CurrentThread.CurrentCulture);
+            string target = Lang.ResourceManager.GetString(text, culture);
             if (!string.IsNullOrEmpty(target))
             {
                 return target;
