@@ -75,12 +75,12 @@ namespace Shortcuts.ViewModels
             {
                 if (this.tileCommand == null)
                 {
-                    this.tileCommand = new Command(parar =>
+                    this.tileCommand = new Command(parameter =>
                     {
                         // The parameter is a setting name as text and is matched ignoring case, so
                         // "wifi" gives Settings.WiFi. A name that matches no member makes Parse
                         // throw, and a null parameter throws at ToString.
-                        var setting = (Settings)System.Enum.Parse(typeof(Settings), parar.ToString(), true);
+                        var setting = (Settings)System.Enum.Parse(typeof(Settings), parameter.ToString(), true);
 
                         var connectionSettingsTask = new ConnectionSettingsTask();
                         connectionSettingsTask.ConnectionSettingsType = setting.ToConnection();
@@ -98,7 +98,7 @@ namespace Shortcuts.ViewModels
             {
                 if (this.wifiPinCommand == null)
                 {
-                    this.wifiPinCommand = new Command(parar=> 
+                    this.wifiPinCommand = new Command(parameter=> 
                     {
                         // The command disables itself before pinning, so the button is already
                         // inactive even if Pin throws.
@@ -119,7 +119,7 @@ namespace Shortcuts.ViewModels
             {
                 if (this.airplanePinCommand == null)
                 {
-                    this.airplanePinCommand = new Command(parar =>
+                    this.airplanePinCommand = new Command(parameter =>
                     {
                         this.AirplanePinCommand.IsEnabled = false;
 
@@ -138,7 +138,7 @@ namespace Shortcuts.ViewModels
             {
                 if (this.bluetoothPinCommand == null)
                 {
-                    this.bluetoothPinCommand = new Command(parar =>
+                    this.bluetoothPinCommand = new Command(parameter =>
                     {
                         this.BluetoothPinCommand.IsEnabled = false;
 
@@ -157,7 +157,7 @@ namespace Shortcuts.ViewModels
             {
                 if (this.cellularPinCommand == null)
                 {
-                    this.cellularPinCommand = new Command(parar =>
+                    this.cellularPinCommand = new Command(parameter =>
                     {
                         this.CellularPinCommand.IsEnabled = false;
 
