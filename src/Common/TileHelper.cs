@@ -18,10 +18,10 @@ namespace Shortcuts.Common
 
         public static Tile Get(Settings settings)
         {
-            var temp = new TileHelper().GetTiles();
-            if (temp.ContainsKey(settings))
+            var tiles = new TileHelper().GetTiles();
+            if (tiles.ContainsKey(settings))
             {
-                return temp[settings];
+                return tiles[settings];
             }
 
             return null;
@@ -42,7 +42,7 @@ namespace Shortcuts.Common
 
         private Settings ConvertSettings(Uri navigationUri)
         {
-            var match = PeelingRegex.Match(navigationUri.OriginalString);
+            var match = SettingsQueryRegex.Match(navigationUri.OriginalString);
             // When a URI has no settings query, All is returned. Parse throws on a name that
             // matches no member.
             if (match != null && !match.Value.IsNullOrEmpty())
@@ -56,21 +56,21 @@ namespace Shortcuts.Common
 
         private IDictionary<Settings, Tile> GetTiles()
         {
-            var temp = new Dictionary<Settings, Tile>();
+            var tiles = new Dictionary<Settings, Tile>();
             foreach (var tile in ShellTile.ActiveTiles)
             {
                 var setting = this.ConvertSettings(tile.NavigationUri);
                 // Add throws on a duplicate key. This covers two tiles parsing to the same
                 // setting, or two without a settings query, since both fall back to All.
-                temp.Add(setting, new Tile(setting));
+                tiles.Add(setting, new Tile(setting));
             }
 
-            return temp;
+            return tiles;
         }
 
         /// <summary>
         /// Captures "settings=" up to the next '&amp;' or the end of the string.
         /// </summary>
-        private static Regex PeelingRegex = new Regex("settings=[^\\&]+");
+        private static Regex SettingsQueryRegex = new Regex("settings=[^\\&]+");
     }
 }
