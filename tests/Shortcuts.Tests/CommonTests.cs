@@ -18,7 +18,7 @@ namespace Shortcuts.Tests
     using Xunit;
 
     /// <summary>
-    /// The rules and error paths that the jobs rest on (shared/jobs.md 8 and 9).
+    /// The rules and error paths that the screens rest on.
     /// </summary>
     public class CommonTests
     {

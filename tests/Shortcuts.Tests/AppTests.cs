@@ -13,16 +13,16 @@ namespace Shortcuts.Tests
     using Xunit;
 
     /// <summary>
-    /// One test a job of shared/jobs.md, 1 to 7: the app is started through the device as the
-    /// emulator starts it, and acted on by tapping the screen's items and pressing its keys.
+    /// The app's screens: the app is started through the device as the emulator starts it, and
+    /// acted on by tapping the screen's items and pressing its keys.
     /// </summary>
-    public class JobTests
+    public class AppTests
     {
         private static readonly string Open = Localized.Get("open");
 
         private static readonly string Pin = Localized.Get("pin to start");
 
-        public JobTests()
+        public AppTests()
         {
             foreach (var tile in ShellTile.ActiveTiles.Skip(1))
             {
